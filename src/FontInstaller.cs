@@ -73,7 +73,7 @@ namespace FontSetup
 			string strSysRoot = Environment.SystemDirectory;
 			if (strSysRoot.EndsWith("\\") || strSysRoot.EndsWith("/"))
 			{
-				strSysRoot = strSysRoot.Substring(1);
+				strSysRoot = strSysRoot.Substring(0, strSysRoot.Length - 1);
 			}
 			// SystemDirectory is the System32 folder, so its parent is the Windows folder that
 			// holds Fonts.
