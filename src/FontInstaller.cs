@@ -28,13 +28,15 @@ namespace FontSetup
 		{
 			base.Install(stateSaver);
 			//产生“微软雅黑”字体对象     
-			Font objfont = new Font("微软雅黑", 20);
-			//前后若一致则认作微软雅黑字体已安装，退出     
-			if (objfont.Name == "微软雅黑")
+			using (Font objfont = new Font("微软雅黑", 20))
 			{
-				// When the family is missing, GDI+ substitutes another typeface, so the name only
-				// matches if it is already installed.
-				return;
+				//前后若一致则认作微软雅黑字体已安装，退出     
+				if (objfont.Name == "微软雅黑")
+				{
+					// When the family is missing, GDI+ substitutes another typeface, so the name only
+					// matches if it is already installed.
+					return;
+				}
 			}
 			//---------------------------------------安装字体   
 			//将软件程序集中的微软雅黑字体复制字体文件夹中   
@@ -83,9 +85,8 @@ namespace FontSetup
 			string[] fileFontNames = Directory.GetFiles(strFont);
 			foreach (string s in fileFontNames)
 			{
-				// Without the overwrite flag, File.Copy throws if a file with that name already
-				// exists in the Fonts folder.
-				File.Copy(s, Path.Combine(strSysFonts, Path.GetFileName(s)));
+				// Overwrite, so a re-run replaces the files a partial install left in the Fonts folder.
+				File.Copy(s, Path.Combine(strSysFonts, Path.GetFileName(s)), true);
 			}
 		}
 
